@@ -1,0 +1,8 @@
+public enum State
+{
+    Stop,
+    Walk,
+    Back,
+    Run,
+    Jump
+}
