@@ -8,6 +8,22 @@ public class AndroidTool : MonoSingleton<AndroidTool>
 
     private static AndroidTool _single;
 
+    /// <summary>
+    /// The one instance, on the GameObject named objName that the Java side sends its callbacks to.
+    /// </summary>
+    public static AndroidTool single
+    {
+        get
+        {
+            if (_single == null)
+            {
+                _single = new GameObject(objName).AddComponent<AndroidTool>();
+                DontDestroyOnLoad(_single.gameObject);
+            }
+            return _single;
+        }
+    }
+
     private AndroidJavaClass jc;  //获取activity
     private AndroidJavaObject jo; //获取类
     private Dictionary<int, Delegate> actions; //创建一个字典，用来存储完成观看广告后的函数
