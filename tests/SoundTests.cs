@@ -15,7 +15,7 @@ public class SoundTests : GameTest
             PlayerPrefs.SetInt("music", 1);
             PlayerPrefs.SetInt("sound", 1);
         }
-        new GameObject("AudioManager", typeof(AudioManagerment));
+        Open("Home");
         AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button);
         Assert.Equal(heard, Output);
     }
