@@ -121,7 +121,5 @@ namespace UnityEngine
         public float progress { get; internal set; }
 
         public bool allowSceneActivation { get; set; } = true;
-
-        public bool isDone { get; internal set; }
     }
 }

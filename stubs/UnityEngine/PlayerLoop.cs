@@ -132,8 +132,6 @@ namespace UnityEngine
             {
                 loads.RemoveAt(0);
                 LoadScene(load.scene);
-                load.progress = 1;
-                load.isDone = true;
             }
         }
 
