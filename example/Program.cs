@@ -68,9 +68,9 @@ public static class Commands
         {
             target.GetComponent<IEndDragHandler>().OnEndDrag(new PointerEventData());
         }
-        else if (command == "touch" && target.GetComponent<Collider>() != null && GameObject.Find("Player") != null)
+        else if (command == "touch" && target.GetComponent<Collider>() != null && GameObject.Find("Player") is GameObject player)
         {
-            GameObject.Find("Player").SendMessage("OnCollisionEnter", new Collision(target.GetComponent<Collider>()));
+            player.SendMessage("OnCollisionEnter", new Collision(target.GetComponent<Collider>()));
         }
         else
         {

@@ -24,7 +24,7 @@ public class LevelTests : GameTest
         Assert.Equal(10, ShownChildren("AllCheeses").Length);
         Assert.Equal(new[] { "Mouse_3" }, ShownChildren("Player"));
         Assert.Equal("(0, 0.3, 0)", GameObject.Find("Player").transform.position.ToString());
-        Assert.Equal("Tip2", PlayerLoop.Roots.Last().transform.Find("Tips/TipUI/TipImage").GetComponent<Image>().sprite.name);
+        Assert.Equal("Tip2", GameObject.Find("GameUI").transform.Find("Tips/TipUI/TipImage").GetComponent<Image>().sprite.name);
         Assert.Empty(ShownChildren("GameUI/Jump/ViewChangeButton"));
         Assert.Equal(new[] { "On" }, ShownChildren(Menu + "MusicBtn"));
         Assert.Equal(new[] { "Off" }, ShownChildren(Menu + "SoundBtn"));
