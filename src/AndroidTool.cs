@@ -34,8 +34,9 @@ public class AndroidTool : MonoSingleton<AndroidTool>
     /// </summary>
     public delegate void AdCallBack();
 
-    private void Awake()
+    protected override void Awake()
     {
+        base.Awake();
         // Every AndroidToolEnum value gets a slot, initially null. Indexing with any other int
         // throws KeyNotFoundException.
         actions = new Dictionary<int, Delegate>();

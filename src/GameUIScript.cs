@@ -54,7 +54,7 @@ public class GameUIScript : MonoBehaviour
     public int CheeseNum;                          //奶酪的数量
     [HideInInspector]
     public float Timer;                            //计时器（上限：600秒）
-    private int TimerForCountingTime=1;            //for_计时器（更新计时数值）
+    private int TimerForCountingTime=0;            //for_计时器（更新计时数值）
     [HideInInspector]
     public float TimerForCatAttacking;             //猫攻击计时器-（更加Time.deltaTime叠加）
     [HideInInspector]
@@ -142,7 +142,7 @@ public class GameUIScript : MonoBehaviour
         HpValue = 1;    
         TimerForCatAttacking = 0;
 
-        TimerForCountingTime = 1;
+        TimerForCountingTime = 0;
 
         HpImg.fillAmount = 1;
         MouseObject.Instance.GetComponent<Transform>().position = new Vector3(0, 0.3f, 0);
@@ -286,16 +286,16 @@ public class GameUIScript : MonoBehaviour
     public void CountingTime()
     {
         Timer = Timer + Time.deltaTime;
-        if (Timer > TimerForCountingTime)
+        if (Timer > TimerForCountingTime + 1)
         {
             TimerForCountingTime++;
             if (TimerForCountingTime % 60 < 10)
             {
-                Time_Count.text = "0" + TimerForCountingTime / 60 + ":0" + TimerForCountingTime % 60;
+                Time_Count.text = (TimerForCountingTime / 60).ToString("00") + ":0" + TimerForCountingTime % 60;
             }
             else
             {
-                Time_Count.text = "0" + TimerForCountingTime / 60 + ":" + TimerForCountingTime % 60;
+                Time_Count.text = (TimerForCountingTime / 60).ToString("00") + ":" + TimerForCountingTime % 60;
             }
 
         }
@@ -463,7 +463,7 @@ public class GameUIScript : MonoBehaviour
     /// </summary>
     public void CheckBestScore( int _Score)
     {
-        if (PlayerPrefs.GetInt("best_score") < _Score)
+        if (PlayerPrefs.GetInt("best_score", int.MaxValue) > _Score)
         {
             PlayerPrefs.SetInt("best_score", _Score);
         }

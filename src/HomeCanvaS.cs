@@ -33,11 +33,11 @@ public class HomeCanvaS : MonoBehaviour
         string TimeFormate;
         if (BestScore_Value % 60 < 10)
         {
-            TimeFormate = "0" + BestScore_Value / 60 + ":0" + BestScore_Value % 60;
+            TimeFormate = (BestScore_Value / 60).ToString("00") + ":0" + BestScore_Value % 60;
         }
         else
         {
-            TimeFormate = "0" + BestScore_Value / 60 + ":" + BestScore_Value % 60;
+            TimeFormate = (BestScore_Value / 60).ToString("00") + ":" + BestScore_Value % 60;
         }
         BestScore_Text.text = TimeFormate;
 

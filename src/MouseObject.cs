@@ -109,6 +109,8 @@ public class MouseObject : MonoBehaviour
     {
         // Any contact ends the jump, including walls and cheese.
         Jumping = false;
+        // The animator may still show the jump, so the next check writes NextAni.
+        CurrentAni = State.Jump;
         NextAni = State.Stop;
         if (col.collider.tag == "Cheese")
         {

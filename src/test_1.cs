@@ -92,7 +92,9 @@ public class test_1 : MonoBehaviour
     {
         if (ani != null)
         {
-            // Sets StateIndex back to 0 once the clip reaches its event time.
+            // Sets StateIndex, and the index that Walk pushes every frame, back to 0 once the clip
+            // reaches its event time.
+            index = 0;
             ani.SetInteger("StateIndex", 0);
         }
     }
@@ -103,6 +105,7 @@ public class test_1 : MonoBehaviour
     {
         if (ani != null)
         {
+            index = 0;
             ani.SetInteger("StateIndex", 0);
         }
     }

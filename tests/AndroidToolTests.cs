@@ -9,6 +9,7 @@ public class AndroidToolTests : GameTest
     {
         int watched = 0;
         AndroidTool.single.CallAdEvent(AndroidToolEnum.Mouse_3, () => watched++);
+        Assert.Same(AndroidTool.single, AndroidTool.Instance);
         Assert.Contains("[android] GameVideo1(4)", Output);
         Assert.Equal(0, watched);
         AdWatched("4");

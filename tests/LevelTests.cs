@@ -75,7 +75,9 @@ public class LevelTests : GameTest
         Assert.Equal(4.4f, body.velocity.y, 3);
         Play("click GameUI/Jump");
         Assert.Equal(4.4f, body.velocity.y, 3);
-        Play("touch AllCheeses/Cheese_1", "click GameUI/Jump");
+        Play("touch AllCheeses/Cheese_1", "wait 0.02");
+        Assert.Equal(0, StateIndex());
+        Play("click GameUI/Jump");
         Assert.Equal(8.8f, body.velocity.y, 3);
     }
 
@@ -91,20 +93,21 @@ public class LevelTests : GameTest
         Assert.True(Shown("GameUI/Success"));
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("[audio] effect wingame", Output);
-        Assert.Equal(3, PlayerPrefs.GetInt("best_score"));
+        Assert.Equal(2, PlayerPrefs.GetInt("best_score"));
         Assert.Equal(new[] { "Level2LockState", "Mouse5LockState" }, Unlocked());
     }
 
     [Theory]
-    [InlineData(2, new[] { "Level3LockState", "Mouse6LockState" })]
-    [InlineData(3, new[] { "Mouse7LockState" })]
-    public void WinningUnlocksByLevelAndKeepsALongerBestTime(int level, string[] unlocked)
+    [InlineData(2, 500, 2, new[] { "Level3LockState", "Mouse6LockState" })]
+    [InlineData(3, 1, 1, new[] { "Mouse7LockState" })]
+    public void WinningUnlocksByLevelAndKeepsTheShorterBestTime(int level, int savedBest, int best, string[] unlocked)
     {
-        PlayerPrefs.SetInt("best_score", 500);
+        PlayerPrefs.SetInt("best_score", savedBest);
         Open("Level" + level);
+        Play("wait 2.5");
         Win();
         Assert.Equal(unlocked, Unlocked());
-        Assert.Equal(500, PlayerPrefs.GetInt("best_score"));
+        Assert.Equal(best, PlayerPrefs.GetInt("best_score"));
     }
 
     [Fact]
@@ -126,9 +129,9 @@ public class LevelTests : GameTest
     {
         Open("Level1");
         Play("wait 2.5");
-        Assert.Equal("00:03", Get<Text>(Clock).text);
+        Assert.Equal("00:02", Get<Text>(Clock).text);
         Play("wait 9");
-        Assert.Equal("00:12", Get<Text>(Clock).text);
+        Assert.Equal("00:11", Get<Text>(Clock).text);
         Assert.False(Shown("GameUI/Failed"));
         GameUIScript.Instance.Timer = 600;
         Play("wait 0.02");

@@ -63,9 +63,11 @@ public class ToolTests : GameTest
         {
             PlayerLoop.PressKey(KeyCode.Space);
             PlayerLoop.Frame();
+            PlayerLoop.Frame();
         }
         Assert.InRange(animator.GetInteger("StateIndex"), 1, 3);
         model.SendMessage(clips[2].events[0].functionName);
+        PlayerLoop.Frame();
         Assert.Equal(0, animator.GetInteger("StateIndex"));
     }
 }
