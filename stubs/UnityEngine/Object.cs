@@ -212,13 +212,12 @@ namespace UnityEngine
         }
     }
 
+    // Nothing here disables a component, so it counts as enabled whenever its object is active.
     public class Behaviour : Component
     {
-        public bool enabled { get; set; } = true;
-
         public bool isActiveAndEnabled
         {
-            get { return enabled && gameObject.activeInHierarchy; }
+            get { return gameObject.activeInHierarchy; }
         }
     }
 

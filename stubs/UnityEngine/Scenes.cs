@@ -35,9 +35,9 @@ namespace UnityEngine.AI
     // No navigation mesh: each frame the agent walks straight toward its destination.
     public class NavMeshAgent : Behaviour
     {
-        private Vector3? destination;
+        private const float Speed = 3.5f;
 
-        public float speed { get; set; } = 3.5f;
+        private Vector3? destination;
 
         public bool SetDestination(Vector3 target)
         {
@@ -52,7 +52,7 @@ namespace UnityEngine.AI
                 return;
             }
             Vector3 offset = destination.Value - transform.position;
-            float step = speed * Time.deltaTime;
+            float step = Speed * Time.deltaTime;
             transform.position = offset.magnitude <= step ? destination.Value : transform.position + offset * (step / offset.magnitude);
         }
     }
