@@ -13,15 +13,15 @@ public class GameUIScript : MonoBehaviour
     //事件===================================
     public static  GameUIScript Instance;
 
-    //GamrUI-Top顶端UI界面-组件声明--------------start------------
+    //GameUI-Top顶端UI界面-组件声明--------------start------------
     private Text Cheese_Count;                     //顶部左侧区域奶酪数量（显示）
     private Image HpImg;                           //顶部左侧区域剩余血量（显示）
     private Button OpenMenuBtn;                    //顶部右侧---菜单打开按钮
     private Text Time_Count;                       //顶部右侧计时（显示）
     private Button TipsBtn;                        //顶部右侧---提示按钮
-    //GamrUI-Top顶端UI界面-组件声明--------------end------------
+    //GameUI-Top顶端UI界面-组件声明--------------end------------
 
-    //GamrUI-Bottom底部UI界面-组件声明--------------start------------
+    //GameUI-Bottom底部UI界面-组件声明--------------start------------
     private Button ViewChange;                     //底部右侧---镜头转换按钮
     private GameObject TipsObj;                    //提示界面-对象
     private Button CloseTip;                       //提示界面---关闭按钮
@@ -44,7 +44,7 @@ public class GameUIScript : MonoBehaviour
     private GameObject FailedUI;                   //失败后界面
     private Button ExitBtn_F;                      //失败后---退出游戏
     private Button RePlayBtn_F;                    //失败后---重新开始游戏
-    //GamrUI-Bottom底部UI界面-组件声明--------------end------------
+    //GameUI-Bottom底部UI界面-组件声明--------------end------------
 
 
     //怕猫变量

@@ -30,16 +30,16 @@ public class HomeCanvaS : MonoBehaviour
 
         //展示最佳时间
         BestScore_Value = PlayerPrefs.GetInt("best_score", 0);
-        string TimeFormate;
+        string TimeFormat;
         if (BestScore_Value % 60 < 10)
         {
-            TimeFormate = (BestScore_Value / 60).ToString("00") + ":0" + BestScore_Value % 60;
+            TimeFormat = (BestScore_Value / 60).ToString("00") + ":0" + BestScore_Value % 60;
         }
         else
         {
-            TimeFormate = (BestScore_Value / 60).ToString("00") + ":" + BestScore_Value % 60;
+            TimeFormat = (BestScore_Value / 60).ToString("00") + ":" + BestScore_Value % 60;
         }
-        BestScore_Text.text = TimeFormate;
+        BestScore_Text.text = TimeFormat;
 
         QuitGame.onClick.AddListener(OnQuitGameBtnClick);
 

@@ -14,7 +14,7 @@ public class LevelChooseCanvas : MonoBehaviour
     private Transform Level_Choose;
     //Level_1,2,3界面父类
     private GameObject Level_ChooseUI;
-    private Button LeltBtn;
+    private Button LeftBtn;
     private Button RightBtn;
     private Button Level_1_Btn;
     private Button Level_2_Btn;
@@ -55,7 +55,7 @@ public class LevelChooseCanvas : MonoBehaviour
 
         Level_ChooseUI = transform.Find("Level_Choose").gameObject;
 
-        LeltBtn = transform.Find("Level_Choose/ButtonLeft").GetComponent<Button>();
+        LeftBtn = transform.Find("Level_Choose/ButtonLeft").GetComponent<Button>();
 
         RightBtn = transform.Find("Level_Choose/ButtonRight").GetComponent<Button>();
 
@@ -70,7 +70,7 @@ public class LevelChooseCanvas : MonoBehaviour
 
         Exit_Btn = transform.Find("ExitButton").GetComponent<Button>();
 
-        LeltBtn.onClick.AddListener(OnLeftButtonClick);
+        LeftBtn.onClick.AddListener(OnLeftButtonClick);
 
         RightBtn.onClick.AddListener(OnRightButtonClick);
 

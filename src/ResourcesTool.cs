@@ -1,6 +1,6 @@
 using UnityEngine;
 /// <summary>
-/// resoucrce封装
+/// resource封装
 /// </summary>
 public class ResourcesTool : Singleton<ResourcesTool>
 {
