@@ -72,16 +72,15 @@ public class AndroidTool : MonoSingleton<AndroidTool>
     /// <param name="i">观看结束后返回码</param>
     void Ad1Func(AndroidToolEnum i = AndroidToolEnum.None)
     {
-        var count = (int)i;
         Debug.Log(string.Format("ANDTOOL:视频广告{0}", i));
         // The enum's int value is sent as a string. AdSuccessCallBack parses that string back into
         // the dictionary key.
-        jo.Call(gameVideo1, count.ToString());//调用Activity类中的该方法
+        jo.Call(gameVideo1, ((int)i).ToString());//调用Activity类中的该方法
     }
 
     public void Ad2Func()
     {
-        Debug.Log(string.Format("ANDTOOL:插屏"));
+        Debug.Log("ANDTOOL:插屏");
         // Calls the Java method "ChaPing" on the activity with no arguments.
         jo.Call(gameVideo2);  //调用Activity类中的该方法
 
@@ -116,7 +115,7 @@ public class AndroidTool : MonoSingleton<AndroidTool>
     {
         // Delegate.Remove returns null when the last handler goes, so a later success callback for
         // this type throws.
-        actions[(int)type] = (AdCallBack)Delegate.Remove((AdCallBack)actions[(int)type], callBack);
+        actions[(int)type] = Delegate.Remove(actions[(int)type], callBack);
     }
 
     public void Loading()

@@ -16,7 +16,6 @@ public class FindUITool
     {
         // A missing or duplicated name makes child null, and GetComponent then throws.
         GameObject child = FindTool.ToFindChild(parents, childName);
-        T child1 = child.GetComponent<T>();
-        return child1;
+        return child.GetComponent<T>();
     }
 }

@@ -71,7 +71,7 @@ public class GameUIScript : MonoBehaviour
     {
         //实例化所有物体
         AllCheeses = GameObject.Find("AllCheeses").GetComponent<Transform>();
-        FirstViewCamera = GameObject.Find("FirstContralCamera").gameObject;
+        FirstViewCamera = GameObject.Find("FirstContralCamera");
         MusicBtn_gameobject = transform.Find("Menu/AllMenu/MusicBtn").gameObject;
         SoundBtn_gameobject = transform.Find("Menu/AllMenu/SoundBtn").gameObject;
         ViewChangeBtnGameobj = transform.Find("Jump/ViewChangeButton").gameObject;
@@ -92,13 +92,13 @@ public class GameUIScript : MonoBehaviour
         ExitBtn_M = transform.Find("Menu/AllMenu/ExitBtn_M").GetComponent<Button>();
         RePlayBtn_M = transform.Find("Menu/AllMenu/RePlayBtn_M").GetComponent<Button>();
         ContinueBtn = transform.Find("Menu/AllMenu/ContinueBtn").GetComponent<Button>();
-        SuccessUI = GameObject.Find("GameUI/Success").gameObject;
-        ExitBtn_V = transform.Find("Success/ExitBtn_V").GetComponent<Button>(); ;
-        RePlayBtn_V = transform.Find("Success/RePlayBtn_V").GetComponent<Button>(); ;
-        NextLevelBtn = transform.Find("Success/NextLevelBtn").GetComponent<Button>(); ;
-        FailedUI = GameObject.Find("GameUI/Failed").gameObject;
-        ExitBtn_F = transform.Find("Failed/ExitBtn_F").GetComponent<Button>(); ;
-        RePlayBtn_F = transform.Find("Failed/RePlayBtn_F").GetComponent<Button>(); ;
+        SuccessUI = GameObject.Find("GameUI/Success");
+        ExitBtn_V = transform.Find("Success/ExitBtn_V").GetComponent<Button>();
+        RePlayBtn_V = transform.Find("Success/RePlayBtn_V").GetComponent<Button>();
+        NextLevelBtn = transform.Find("Success/NextLevelBtn").GetComponent<Button>();
+        FailedUI = GameObject.Find("GameUI/Failed");
+        ExitBtn_F = transform.Find("Failed/ExitBtn_F").GetComponent<Button>();
+        RePlayBtn_F = transform.Find("Failed/RePlayBtn_F").GetComponent<Button>();
 
         //搭建菜单按钮OnClick监听
         OpenMenuBtn.onClick.AddListener(OnMenuOpenClick);
@@ -171,20 +171,20 @@ public class GameUIScript : MonoBehaviour
         switch(currentScene.name)
         {
             case "Level1":
-                TipsObj.transform.GetChild(0).transform.GetChild(1).transform.GetComponent<Image>().sprite = spritesTips[0];
+                TipsObj.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = spritesTips[0];
                 break;
             case "Level2":
-                TipsObj.transform.GetChild(0).transform.GetChild(1).transform.GetComponent<Image>().sprite = spritesTips[1];
+                TipsObj.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = spritesTips[1];
                 break;
             case "Level3":
-                TipsObj.transform.GetChild(0).transform.GetChild(1).transform.GetComponent<Image>().sprite = spritesTips[2];
+                TipsObj.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = spritesTips[2];
                 break;
         }
 
         //视角转换按钮判断
         if (PlayerPrefs.GetInt("ChangeViewLockState", 0) == 1)
         {
-            ViewChangeLock.gameObject.SetActive(false);
+            ViewChangeLock.SetActive(false);
         }
         
     }
@@ -223,7 +223,7 @@ public class GameUIScript : MonoBehaviour
             
             if (HpValue > 0)
             {
-                HpImg.fillAmount = HpValue / 1f;              
+                HpImg.fillAmount = HpValue;              
             }
             else
             {
@@ -268,7 +268,7 @@ public class GameUIScript : MonoBehaviour
     {
         PlayerPrefs.SetInt("ChangeViewLockState", 1);
 
-        ViewChangeLock.gameObject.SetActive(false);
+        ViewChangeLock.SetActive(false);
     }
     /// <summary>
     /// 关闭提示界面

@@ -50,8 +50,8 @@ public class LevelChooseCanvas : MonoBehaviour
     public List<GameObject> Lock_Mouse;
     private void Awake()
     {
-        Choose_Type = transform.Find("Choose_Type").transform;
-        Level_Choose = transform.Find("Level_Choose").transform;
+        Choose_Type = transform.Find("Choose_Type");
+        Level_Choose = transform.Find("Level_Choose");
 
         Level_ChooseUI = transform.Find("Level_Choose").gameObject;
 
@@ -127,62 +127,62 @@ public class LevelChooseCanvas : MonoBehaviour
     public void IniLockState()
     {
         if (PlayerPrefs.GetInt("Level2LockState", 0) == 1)
-            Lock_Level[0].gameObject.SetActive(false);
+            Lock_Level[0].SetActive(false);
         else
-            Lock_Level[0].gameObject.SetActive(true);
+            Lock_Level[0].SetActive(true);
         
 
 
 
         if (PlayerPrefs.GetInt("Level3LockState", 0) == 1)
-            Lock_Level[1].gameObject.SetActive(false);
+            Lock_Level[1].SetActive(false);
         else
-            Lock_Level[1].gameObject.SetActive(true);
+            Lock_Level[1].SetActive(true);
 
 
 
         if (PlayerPrefs.GetInt("Mouse2LockState", 0) == 1)
-            Lock_Mouse[0].gameObject.SetActive(false);
+            Lock_Mouse[0].SetActive(false);
         else
-            Lock_Mouse[0].gameObject.SetActive(true);
+            Lock_Mouse[0].SetActive(true);
 
 
 
 
         if (PlayerPrefs.GetInt("Mouse3LockState", 0) == 1)
-            Lock_Mouse[1].gameObject.SetActive(false);
+            Lock_Mouse[1].SetActive(false);
         else
-            Lock_Mouse[1].gameObject.SetActive(true);
+            Lock_Mouse[1].SetActive(true);
 
 
 
         if (PlayerPrefs.GetInt("Mouse4LockState", 0) == 1)
-            Lock_Mouse[2].gameObject.SetActive(false);
+            Lock_Mouse[2].SetActive(false);
         else
-            Lock_Mouse[2].gameObject.SetActive(true);
+            Lock_Mouse[2].SetActive(true);
 
 
 
 
         if (PlayerPrefs.GetInt("Mouse5LockState", 0) == 1)
-            Lock_Mouse[3].gameObject.SetActive(false);
+            Lock_Mouse[3].SetActive(false);
         else
-            Lock_Mouse[3].gameObject.SetActive(true);
+            Lock_Mouse[3].SetActive(true);
 
 
 
 
         if (PlayerPrefs.GetInt("Mouse6LockState", 0) == 1)
-            Lock_Mouse[4].gameObject.SetActive(false);
+            Lock_Mouse[4].SetActive(false);
         else
-            Lock_Mouse[4].gameObject.SetActive(true);
+            Lock_Mouse[4].SetActive(true);
 
 
 
         if (PlayerPrefs.GetInt("Mouse7LockState", 0) == 1)
-            Lock_Mouse[5].gameObject.SetActive(false);
+            Lock_Mouse[5].SetActive(false);
         else
-            Lock_Mouse[5].gameObject.SetActive(true);
+            Lock_Mouse[5].SetActive(true);
     }
 
     public void CountNumForChapin()
@@ -284,7 +284,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void Level_2AdSuccess()
     {
         PlayerPrefs.SetInt("Level2LockState", 1);
-        Lock_Level[0].gameObject.SetActive(false);
+        Lock_Level[0].SetActive(false);
     }
 
     public void OnLevel_3BtnClick()
@@ -302,7 +302,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void Level_3AdSuccess()
     {
         PlayerPrefs.SetInt("Level3LockState", 1);
-        Lock_Level[1].gameObject.SetActive(false);
+        Lock_Level[1].SetActive(false);
     }
 
     public void OnSoundBtnClick()
@@ -451,7 +451,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void Mouse_2AdSuccess()
     {
         PlayerPrefs.SetInt("Mouse2LockState", 1);
-        Lock_Mouse[0].gameObject.SetActive(false);
+        Lock_Mouse[0].SetActive(false);
     }
 
     public void OnMouse_3Click()
@@ -466,7 +466,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void Mouse_3AdSuccess()
     {
         PlayerPrefs.SetInt("Mouse3LockState", 1);
-        Lock_Mouse[1].gameObject.SetActive(false);
+        Lock_Mouse[1].SetActive(false);
     }
 
     public void OnMouse_4Click()
@@ -481,7 +481,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void Mouse_4AdSuccess()
     {
         PlayerPrefs.SetInt("Mouse4LockState", 1);
-        Lock_Mouse[2].gameObject.SetActive(false);
+        Lock_Mouse[2].SetActive(false);
     }
 
     public void OnMouse_5Click()

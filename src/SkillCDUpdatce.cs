@@ -26,7 +26,7 @@ public class SkillCDUpdatce : MonoBehaviour
         runBtn = transform.Find("Run").GetComponent<Button>();
         mask = FindTool.ToFindChild(runBtn.gameObject, "mask").GetComponent<Image>();
         cd = FindTool.ToFindChild(runBtn.gameObject, "time").GetComponent<Text>();
-        player = GameObject.Find("Player").gameObject;
+        player = GameObject.Find("Player");
         runBtn.onClick.AddListener(Onclickbtn);
         EndSkill();
         jumpBtn = GameObject.Find("GameUI/Jump").GetComponent<Button>();
