@@ -11,22 +11,22 @@ public class AudioManagerment : MonoBehaviour
         // reads as 0, so by default the music is loaded but stopped and effects are muted.
         if (PlayerPrefs.GetInt("music") == 1)
         {
-            MonoSingleton<AudioController>.Instance.PlayBGMusic(EnumResources.Audio_BGMusic.backmusic);
+            AudioController.Instance.PlayBGMusic(EnumResources.Audio_BGMusic.backmusic);
         }
         else if (PlayerPrefs.GetInt("music") == 0)
         {
             // The clip is assigned before stopping so that a later PlayBGMusic() call has a clip
             // to play.
-            MonoSingleton<AudioController>.Instance.PlayBGMusic(EnumResources.Audio_BGMusic.backmusic);
-            MonoSingleton<AudioController>.Instance.StopBGMusic();
+            AudioController.Instance.PlayBGMusic(EnumResources.Audio_BGMusic.backmusic);
+            AudioController.Instance.StopBGMusic();
         }
         if (PlayerPrefs.GetInt("sound") == 1)
         {
-            MonoSingleton<AudioController>.Instance.PlaySound();
+            AudioController.Instance.PlaySound();
         }
         else if (PlayerPrefs.GetInt("sound") == 0)
         {
-            MonoSingleton<AudioController>.Instance.StopSound();
+            AudioController.Instance.StopSound();
         }
     }
 

@@ -55,7 +55,7 @@ public class HomeCanvaS : MonoBehaviour
     {
         AndroidTool.single.Ad2Func();
         SceneManager.LoadSceneAsync("LevelChoose");               //如果场景没有新建和保存会加载失败且SceneManager 报错
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button);
     }
 
     //按QuitGame按钮退出游戏

@@ -200,7 +200,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void OnLeftButtonClick()
     {
         AndroidTool.single.Ad2Func();
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
         if (CurrentLevel > 0)
         {
             CurrentLevel = CurrentLevel - 1;
@@ -219,7 +219,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void OnRightButtonClick()
     {
         AndroidTool.single.Ad2Func();
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
 
         if (CurrentLevel < 2)
         {
@@ -234,7 +234,7 @@ public class LevelChooseCanvas : MonoBehaviour
 
     public void LevelChange(int index)
     {
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
         for (int i = 0; i < 3; i++)
         {
             if (i != index)
@@ -250,7 +250,7 @@ public class LevelChooseCanvas : MonoBehaviour
 
     public void UIChange()
     {
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
 
         Level_ChooseUI.SetActive(false);
 
@@ -265,7 +265,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void OnLevel_1BtnClick()
     {
         AndroidTool.single.Ad2Func();
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
         PlayerPrefs.SetInt("level", 1);
         UIChange();
     }
@@ -312,14 +312,14 @@ public class LevelChooseCanvas : MonoBehaviour
         {
             PlayerPrefs.SetInt("music", 0);
             MusicOnOff = !MusicOnOff;
-            MonoSingleton<AudioController>.Instance.StopBGMusic();
+            AudioController.Instance.StopBGMusic();
             Sound_Gameobject.GetComponent<Image>().sprite = MusicOffImage;
         }
         else
         {
             PlayerPrefs.SetInt("music", 1);
             MusicOnOff = !MusicOnOff;
-            MonoSingleton<AudioController>.Instance.PlayBGMusic();
+            AudioController.Instance.PlayBGMusic();
             Sound_Gameobject.GetComponent<Image>().sprite = MusicOnImage;
 
         }
@@ -355,7 +355,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void OnLeftChooseMouseClick()
     {
         AndroidTool.single.Ad2Func();
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
 
         if (CurrentMouse > 0)
         {
@@ -394,7 +394,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void OnRightChooseMouseClick()
     {
         AndroidTool.single.Ad2Func();
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
 
         if (CurrentMouse < 6)
         {
@@ -505,7 +505,7 @@ public class LevelChooseCanvas : MonoBehaviour
     public void  OnMouseChoosed(int Index)
     {
         AndroidTool.single.Ad2Func();
-        MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
+        AudioController.Instance.PlayEffect(EnumResources.Auido_Effect.button, true, 1f);
         LoadLevel();
         PlayerPrefs.SetInt("MouseType", Index - 1);
 
