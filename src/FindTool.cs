@@ -2,7 +2,7 @@ using UnityEngine;
 //查找工具
 public class FindTool
 {//所有查找方法默认都不查找未激活的物体
- //需求1：查找一个物体的子物体
+ //查找一个物体的子物体
     private static int Count;
     /// <summary>
     /// GetComponentsInChildren includes parents itself and skips inactive objects. Zero or

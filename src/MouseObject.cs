@@ -34,7 +34,7 @@ public class MouseObject : MonoBehaviour
 
     public void CheckAndChangeAni()
     {
-        // StateIndex is only written on change. Jump writes 4 directly without updating
+        // StateIndex is only written on change. Jump writes State.Jump directly without updating
         // CurrentAni.
         if (CurrentAni != NextAni)
         {
@@ -100,7 +100,7 @@ public class MouseObject : MonoBehaviour
             // Uses the default ForceMode.Force for one call. With fixedDeltaTime 0.02 that is an
             // impulse of 4.4, so the jump height depends on mass.
             rig.AddForce(new Vector3(0, jumpSpeed, 0));
-            ani.SetInteger("StateIndex", 4);
+            ani.SetInteger("StateIndex", (int)State.Jump);
             Jumping = true;
         }
     }
