@@ -36,13 +36,13 @@ public class LevelTests : GameTest
         Open("Level1");
         Transform player = GameObject.Find("Player").transform;
         Play("drag GameUI/Joystick/Knob 30 40", "wait 1");
-        Assert.Equal(1, StateIndex());
+        Assert.Equal(State.Walk, MouseState());
         Assert.InRange(player.eulerAngles.y, 29.9f, 30.1f);
         Assert.InRange(Vector3.Distance(new Vector3(0, 0.3f, 0), player.position), 0.79f, 0.81f);
         Play("drag GameUI/Joystick/Knob 0 -40", "wait 0.1");
-        Assert.Equal(2, StateIndex());
+        Assert.Equal(State.Back, MouseState());
         Play("release GameUI/Joystick/Knob", "wait 0.1");
-        Assert.Equal(0, StateIndex());
+        Assert.Equal(State.Stop, MouseState());
     }
 
     [Fact]
@@ -51,13 +51,13 @@ public class LevelTests : GameTest
         Open("Level1");
         Play("drag GameUI/Joystick/Knob 0 40", "click GameUI/Skill/Run", "wait 1.5");
         Assert.Contains("> click GameUI/Skill/Run\nANDTOOL:插屏\n[android] ChaPing()", Output);
-        Assert.Equal(3, StateIndex());
+        Assert.Equal(State.Run, MouseState());
         Assert.InRange(GameObject.Find("Player").transform.position.z, 2.99f, 3.01f);
         Assert.False(Get<Button>("GameUI/Skill/Run").interactable);
         Assert.Equal("9", Get<Text>("GameUI/Skill/Run/time").text);
         Assert.Equal(0.85f, Get<Image>("GameUI/Skill/Run/mask").fillAmount, 2);
         Play("wait 2");
-        Assert.Equal(1, StateIndex());
+        Assert.Equal(State.Walk, MouseState());
         Play("wait 6");
         Assert.False(Get<Button>("GameUI/Skill/Run").interactable);
         Play("wait 0.6");
@@ -71,12 +71,12 @@ public class LevelTests : GameTest
         Open("Level1");
         Rigidbody body = GameObject.Find("Player").GetComponent<Rigidbody>();
         Play("click GameUI/Jump");
-        Assert.Equal(4, StateIndex());
+        Assert.Equal(State.Jump, MouseState());
         Assert.Equal(4.4f, body.velocity.y, 3);
         Play("click GameUI/Jump");
         Assert.Equal(4.4f, body.velocity.y, 3);
         Play("touch AllCheeses/Cheese_1", "wait 0.02");
-        Assert.Equal(0, StateIndex());
+        Assert.Equal(State.Stop, MouseState());
         Play("click GameUI/Jump");
         Assert.Equal(8.8f, body.velocity.y, 3);
     }
@@ -245,9 +245,9 @@ public class LevelTests : GameTest
         Assert.Equal("LevelChoose", Scene);
     }
 
-    private static int StateIndex()
+    private static State MouseState()
     {
-        return Get<Animator>("Player/Mouse_1").GetInteger("StateIndex");
+        return (State)Get<Animator>("Player/Mouse_1").GetInteger("StateIndex");
     }
 
     private static void Win()
